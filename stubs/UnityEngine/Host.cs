@@ -95,17 +95,15 @@ public static class Host
                 if (!behaviour.started)
                 {
                     behaviour.started = true;
-                    Call(behaviour, "Start");
+                    GameObject.Call(behaviour, "Start");
                 }
                 if (message != null)
                 {
-                    Call(behaviour, message);
+                    GameObject.Call(behaviour, message);
                 }
             }
         }
     }
-
-    static void Call(MonoBehaviour behaviour, string method) => behaviour.GetType().GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)?.Invoke(behaviour, null);
 
     static void Physics()
     {

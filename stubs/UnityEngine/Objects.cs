@@ -94,9 +94,14 @@ public class GameObject : Object
     {
         foreach (var behaviour in components.OfType<MonoBehaviour>().ToArray())
         {
-            var method = behaviour.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            method?.Invoke(behaviour, method.GetParameters().Length == 0 ? null : new[] { value });
+            Call(behaviour, methodName, value);
         }
+    }
+
+    internal static void Call(MonoBehaviour behaviour, string methodName, object value = null)
+    {
+        var method = behaviour.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+        method?.Invoke(behaviour, method.GetParameters().Length == 0 ? null : new[] { value });
     }
 
     public static GameObject Find(string name) => Host.objects.FirstOrDefault(o => o.activeInHierarchy && o.name == name);
