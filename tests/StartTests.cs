@@ -17,9 +17,13 @@ public class StartTests
     }
 
     [Fact]
-    public void MusicSurvivesTheSceneLoads()
+    public void MusicSurvivesTheSceneLoadsAndStaysOne()
     {
         ToGame();
+        Assert.True(Get<AudioSource>("Music").isPlaying);
+        Get<Life>("Player").currentLife = 0;
+        Do("wait 0.02", "click BtnMenu", "wait 0.02");
+        Assert.Equal(1, Count("Music"));
         Assert.True(Get<AudioSource>("Music").isPlaying);
     }
 

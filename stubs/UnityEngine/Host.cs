@@ -18,10 +18,13 @@ public static class Host
     public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
     public static bool quit;
 
-    // Starts afresh on scene 0, with buildScene making each scene's objects.
+    // Starts afresh on scene 0, with buildScene making each scene's objects; the old ones end.
     public static void Boot(Action<int> buildScene)
     {
-        objects.Clear();
+        foreach (var o in objects.ToArray())
+        {
+            Kill(o);
+        }
         doomed.Clear();
         touching.Clear();
         axes.Clear();
