@@ -38,8 +38,9 @@ public class StartTests
     [Fact]
     public void TutorialFreezesTimeTurnsThreePagesAndWraps()
     {
-        ToGame();
-        Do("click OpenTuto");
+        Host.Boot(Scenes.Build);
+        Do("click BtnStart", "click BtnContinuer", "click OpenTuto");
+        Assert.NotNull(GameObject.Find("PanelTuto"));
         var text = Get<Text>("TxtTuto");
         Assert.StartsWith("<b>Deplacement", text.text);
         Do("click BtnNextTuto");

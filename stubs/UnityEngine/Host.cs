@@ -47,6 +47,7 @@ public static class Host
         }
         scene = index;
         build(index);
+        Send(null);
     }
 
     static void Kill(GameObject o)
@@ -84,7 +85,7 @@ public static class Host
         }
     }
 
-    // Start goes once to each behaviour before its first other message.
+    // Start goes once to each behaviour before its first other message, and to a loaded scene's at once.
     static void Send(string message)
     {
         foreach (var o in objects.ToArray())
