@@ -58,7 +58,7 @@ public class MineBehaviour : MonoBehaviour
         {
             // Waves spawn below the mine by distance, one every delay seconds while the mine is
             // active.
-            GameObject ondeClone = (GameObject)Instantiate(ondes, transform.position - new Vector3(0, distance, 0), Quaternion.identity);
+            Instantiate(ondes, transform.position - new Vector3(0, distance, 0), Quaternion.identity);
             tps = 0;
         }
     }
